@@ -33,7 +33,7 @@ namespace UnityEngine
         }
     }
 
-    public class GameObject
+    public class GameObject : Object
     {
         // The objects of the loaded scene, in the order they were made.
         public static List<GameObject> scene = new List<GameObject>();
