@@ -2,6 +2,7 @@
 // then plays typed commands, one frame after each, and prints what the screen holds.
 using System;
 using System.Linq;
+using System.Numerics;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,8 +24,7 @@ public static class Game
         Frame();
     }
 
-    // "Script.Method [number]" presses a button, "Escape" holds the key for the next frame,
-    // "slider V" drags the music slider and "checkpoint" reaches the next checkpoint.
+    // The commands are listed in the README.
     public static void Command(string line)
     {
         string[] words = line.Split(' ', '.');
@@ -59,7 +59,8 @@ public static class Game
         }
         if (scene == "Level1")
         {
-            Console.WriteLine("  respawn at " + LevelsHandlerScript.lastCheckPointPosition.name + " " + LevelsHandlerScript.lastCheckPointPosition.position);
+            Transform respawn = LevelsHandlerScript.lastCheckPointPosition;
+            Console.WriteLine("  respawn at " + respawn.name + " " + respawn.position);
         }
         Console.WriteLine("  PlayerPrefs: " + string.Join(", ", PlayerPrefs.saved.Select(p => p.Key + "=" + p.Value)));
     }

@@ -3,25 +3,21 @@
 using System;
 using System.Collections.Generic;
 
-namespace ChartboostSDK
+namespace ChartboostSDK;
+
+public enum CBLocation { MainMenu, Pause }
+
+public static class Chartboost
 {
-    public enum CBLocation { MainMenu, Pause }
+    static HashSet<CBLocation> cached = new();
 
-    public static class Chartboost
+    public static void cacheInterstitial(CBLocation location) => cached.Add(location);
+
+    public static void showInterstitial(CBLocation location)
     {
-        static HashSet<CBLocation> cached = new HashSet<CBLocation>();
-
-        public static void cacheInterstitial(CBLocation location)
+        if (cached.Contains(location))
         {
-            cached.Add(location);
-        }
-
-        public static void showInterstitial(CBLocation location)
-        {
-            if (cached.Contains(location))
-            {
-                Console.WriteLine("Chartboost: interstitial shown at " + location);
-            }
+            Console.WriteLine("Chartboost: interstitial shown at " + location);
         }
     }
 }

@@ -1,176 +1,124 @@
-// Stand-in for the Unity engine: a plain one that lets the scripts run on .NET. It holds only the
-// members that src/ and example/ call. The start hands in the scenes; each frame runs Update, then
-// LateUpdate, then loads the scene asked for, if any.
+// Stand-in for the Unity engine, not the real one: only the members that src/ and example/ call.
+// The start hands in the scenes. A frame loads the scene asked for, if any, then runs Update and LateUpdate.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Numerics;
 using System.Reflection;
 
-namespace UnityEngine
+namespace UnityEngine;
+
+public class Object
 {
-    public class Object
+    // Sees only objects active in the hierarchy.
+    public static T FindObjectOfType<T>() => GameObject.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+}
+
+public class Component : Object
+{
+    public GameObject gameObject;
+    public Transform transform => gameObject.transform;
+    public string name => gameObject.name;
+}
+
+public class MonoBehaviour : Component
+{
+    public static void print(object message) => Console.WriteLine(message);
+}
+
+public class GameObject : Object
+{
+    // The loaded scene's objects, in the order they were made.
+    public static List<GameObject> scene = new();
+    public string name;
+    public Transform transform;
+    public List<Component> components = new();
+    public bool activeSelf = true;
+    public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+
+    public GameObject(string name)
     {
-        // Sees only objects active in the hierarchy.
-        public static T FindObjectOfType<T>()
-        {
-            return GameObject.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<T>().FirstOrDefault();
-        }
+        this.name = name;
+        transform = new Transform { gameObject = this };
+        scene.Add(this);
     }
 
-    public class Component : Object
+    public static GameObject Find(string name) => scene.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+
+    public void SetActive(bool value) => activeSelf = value;
+
+    public T AddComponent<T>() where T : Component, new()
     {
-        public GameObject gameObject;
-        public Transform transform => gameObject.transform;
-        public string name => gameObject.name;
+        T component = new T { gameObject = this };
+        components.Add(component);
+        return component;
     }
 
-    public class MonoBehaviour : Component
+    public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
+}
+
+public class Transform : Component
+{
+    public Vector3 position;
+    public Quaternion rotation;
+    public Transform parent;
+    List<Transform> children = new();
+    public int childCount => children.Count;
+
+    public Transform GetChild(int index) => children[index];
+
+    public void SetParent(Transform parent)
     {
-        public static void print(object message)
-        {
-            Console.WriteLine(message);
-        }
+        this.parent = parent;
+        parent.children.Add(this);
     }
 
-    public class GameObject : Object
+    // Faces the target with up kept up: a turn about y, then about x.
+    public void LookAt(Transform target)
     {
-        // The objects of the loaded scene, in the order they were made.
-        public static List<GameObject> scene = new List<GameObject>();
-        public string name;
-        public Transform transform;
-        public List<Component> components = new List<Component>();
-        public bool activeSelf { get; private set; } = true;
-        public bool activeInHierarchy => activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+        Vector3 d = target.position - position;
+        rotation = Quaternion.CreateFromYawPitchRoll(MathF.Atan2(d.X, d.Z), MathF.Atan2(-d.Y, MathF.Sqrt(d.X * d.X + d.Z * d.Z)), 0);
+    }
+}
 
-        public GameObject(string name)
-        {
-            this.name = name;
-            transform = new Transform { gameObject = this };
-            scene.Add(this);
-        }
+public struct Color
+{
+    public float r, g, b, a;
 
-        public static GameObject Find(string name)
-        {
-            return scene.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
-        }
+    public Color(float r, float g, float b, float a) => (this.r, this.g, this.b, this.a) = (r, g, b, a);
+}
 
-        public void SetActive(bool value)
-        {
-            activeSelf = value;
-        }
+public class AudioSource : Component
+{
+    public float volume = 1;
+}
 
-        public T AddComponent<T>() where T : Component, new()
-        {
-            T component = new T { gameObject = this };
-            components.Add(component);
-            return component;
-        }
+public static class Application
+{
+    // The scenes in build order, each with what builds its objects.
+    public static (string name, Action build)[] levels;
+    public static int loadedLevel;
+    public static bool isQuitting;
+    static string next;
 
-        public T GetComponent<T>()
-        {
-            return components.OfType<T>().FirstOrDefault();
-        }
+    // Takes effect at the next frame; the last call wins.
+    public static void LoadLevel(string name) => next = name;
+
+    public static void LoadLevel(int index) => next = levels[index].name;
+
+    public static void OpenURL(string url) => Console.WriteLine("Opened " + url);
+
+    public static void Quit()
+    {
+        Console.WriteLine("Quit");
+        isQuitting = true;
     }
 
-    public class Transform : Component
+    public static void Frame()
     {
-        public Vector3 position;
-        public Quaternion rotation;
-        public Transform parent;
-        List<Transform> children = new List<Transform>();
-        public int childCount => children.Count;
-
-        public Transform GetChild(int index)
+        if (next != null)
         {
-            return children[index];
-        }
-
-        public void SetParent(Transform parent)
-        {
-            this.parent = parent;
-            parent.children.Add(this);
-        }
-
-        // Turns to face the target, keeping up as up: a turn about y, then about x.
-        public void LookAt(Transform target)
-        {
-            float x = target.position.x - position.x, y = target.position.y - position.y, z = target.position.z - position.z;
-            double yaw = Math.Atan2(x, z) / 2, pitch = Math.Atan2(-y, Math.Sqrt(x * x + z * z)) / 2;
-            rotation = new Quaternion { x = (float)(Math.Cos(yaw) * Math.Sin(pitch)), y = (float)(Math.Sin(yaw) * Math.Cos(pitch)), z = (float)(-Math.Sin(yaw) * Math.Sin(pitch)), w = (float)(Math.Cos(yaw) * Math.Cos(pitch)) };
-        }
-    }
-
-    public struct Vector3
-    {
-        public float x, y, z;
-
-        public Vector3(float x, float y, float z)
-        {
-            (this.x, this.y, this.z) = (x, y, z);
-        }
-
-        public override string ToString() => $"({x}, {y}, {z})";
-    }
-
-    public struct Quaternion
-    {
-        public float x, y, z, w;
-    }
-
-    public struct Color
-    {
-        public float r, g, b, a;
-
-        public Color(float r, float g, float b, float a)
-        {
-            (this.r, this.g, this.b, this.a) = (r, g, b, a);
-        }
-    }
-
-    public class AudioSource : Component
-    {
-        public float volume = 1;
-    }
-
-    public static class Application
-    {
-        // The scenes in build order, each with what builds its objects.
-        public static (string name, Action build)[] levels;
-        public static int loadedLevel;
-        public static bool isQuitting;
-        static string next;
-
-        // Takes effect after this frame; the last call in a frame wins.
-        public static void LoadLevel(string name)
-        {
-            next = name;
-        }
-
-        public static void LoadLevel(int index)
-        {
-            next = levels[index].name;
-        }
-
-        public static void OpenURL(string url)
-        {
-            Console.WriteLine("Opened " + url);
-        }
-
-        public static void Quit()
-        {
-            Console.WriteLine("Quit");
-            isQuitting = true;
-        }
-
-        public static void Frame()
-        {
-            Call("Update");
-            Call("LateUpdate");
-            if (next == null)
-            {
-                return;
-            }
             loadedLevel = Array.FindIndex(levels, l => l.name == next);
             next = null;
             GameObject.scene.Clear();
@@ -178,89 +126,57 @@ namespace UnityEngine
             Call("Awake");
             Call("Start");
         }
+        Call("Update");
+        Call("LateUpdate");
+    }
 
-        static void Call(string method)
+    static void Call(string method)
+    {
+        foreach (MonoBehaviour script in GameObject.scene.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()))
         {
-            foreach (MonoBehaviour script in GameObject.scene.ToList().SelectMany(o => o.components.OfType<MonoBehaviour>()))
+            if (script.gameObject.activeInHierarchy)
             {
-                if (script.gameObject.activeInHierarchy)
-                {
-                    script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
-                }
+                script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(script, null);
             }
-        }
-    }
-
-    // Kept in a plain file beside the program, one key=value a line, so they last from one run to the next.
-    public static class PlayerPrefs
-    {
-        static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
-        public static Dictionary<string, int> saved = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            return saved.GetValueOrDefault(key, defaultValue);
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            saved[key] = value;
-            File.WriteAllLines(file, saved.Select(p => p.Key + "=" + p.Value));
-        }
-    }
-
-    public static class Time
-    {
-        public static float timeScale = 1;
-    }
-
-    public static class QualitySettings
-    {
-        static int level;
-
-        public static void SetQualityLevel(int index)
-        {
-            level = index;
-        }
-
-        public static int GetQualityLevel()
-        {
-            return level;
-        }
-    }
-
-    public enum KeyCode { None, Escape }
-
-    public static class Input
-    {
-        // The key held during this frame.
-        public static KeyCode held;
-
-        public static bool GetKey(KeyCode key)
-        {
-            return key == held;
         }
     }
 }
 
-namespace UnityEngine.UI
+// Kept in a file beside the program, a key=value a line, so they last from one run to the next.
+public static class PlayerPrefs
 {
-    public class Slider : Component
-    {
-        public float value;
-    }
+    static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+    public static Dictionary<string, int> saved = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new();
 
-    public class Button : Component
-    {
-        public bool enabled = true;
-    }
+    public static int GetInt(string key, int defaultValue = 0) => saved.GetValueOrDefault(key, defaultValue);
 
-    public class Image : Component
+    public static void SetInt(string key, int value)
     {
-        public Color color;
+        saved[key] = value;
+        File.WriteAllLines(file, saved.Select(p => p.Key + "=" + p.Value));
     }
+}
 
-    public class Text : Component
-    {
-    }
+public static class Time
+{
+    public static float timeScale = 1;
+}
+
+public static class QualitySettings
+{
+    static int level;
+
+    public static void SetQualityLevel(int index) => level = index;
+
+    public static int GetQualityLevel() => level;
+}
+
+public enum KeyCode { None, Escape }
+
+public static class Input
+{
+    // The key held during this frame.
+    public static KeyCode held;
+
+    public static bool GetKey(KeyCode key) => key == held;
 }
