@@ -132,6 +132,7 @@ public class GameTests
         Assert.Matches("Levels\\s+Level3\\s+StartPoint\\s+CarsPositions", screen);
         Assert.Contains("Vehicle at <300, 0, -10>", screen);
         Assert.Contains("respawn at CarPosition3 <300, 0, -10>", screen);
+        // The camera at <0, 0, -100> faces that StartPoint at <300, 0, 0>.
         Vector3 forward = Vector3.Transform(Vector3.UnitZ, GameObject.Find("Camera").transform.rotation);
         Assert.Equal(3, forward.X / forward.Z, 3);
     }
