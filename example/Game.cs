@@ -28,6 +28,7 @@ public static class Game
     public static void Command(string line)
     {
         string[] words = line.Split(' ', '.');
+        Input.was = Input.held;
         Input.held = line == "Escape" ? KeyCode.Escape : KeyCode.None;
         if (words[0] == "slider")
         {

@@ -12,10 +12,11 @@ public class GameCompleteScript : MonoBehaviour
 		int C_level = PlayerPrefs.GetInt("C_Level");
 		C_level = C_level + 1;
 		PlayerPrefs.SetInt("C_Level", C_level);
-		Application.LoadLevel(Application.loadedLevel);
 		// There are fifteen levels; past the last, the player goes to the menu.
 		if (C_level > 15) {
 			Application.LoadLevel("MainMenu");
+		} else {
+			Application.LoadLevel(Application.loadedLevel);
 		}
 	}
 

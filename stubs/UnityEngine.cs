@@ -175,8 +175,8 @@ public enum KeyCode { None, Escape }
 
 public static class Input
 {
-    // The key held during this frame.
-    public static KeyCode held;
+    // The key held during this frame, and during the one before.
+    public static KeyCode held, was;
 
-    public static bool GetKey(KeyCode key) => key == held;
+    public static bool GetKeyDown(KeyCode key) => key == held && key != was;
 }
