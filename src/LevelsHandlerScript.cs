@@ -42,17 +42,16 @@ public class LevelsHandlerScript : MonoBehaviour
         {
             print("PIIUUII");
             print(lastCheckPointPosition.name);
-            transform.GetChild(currentLevel - 1).transform.GetChild(point).gameObject.transform.gameObject.SetActive(true);
+            transform.GetChild(currentLevel - 1).transform.GetChild(point).gameObject.SetActive(true);
             // Respawn uses the checkpoint before the new one, and the camera aims at the new one.
-            lastCheckPointPosition = transform.GetChild(currentLevel - 1).transform.GetChild(point - 1).gameObject.transform;
-            FindObjectOfType<SmoothLookAt>().target = transform.GetChild(currentLevel - 1).transform.GetChild(point).gameObject.transform;
+            lastCheckPointPosition = transform.GetChild(currentLevel - 1).transform.GetChild(point - 1);
+            FindObjectOfType<SmoothLookAt>().target = transform.GetChild(currentLevel - 1).transform.GetChild(point);
         }
         print("NEXT" + point);
     }
     void DeactiveAllLevels()
     {
-        int chdrn = transform.childCount;
-        for (int i = 0; i < chdrn; i++)
+        for (int i = 0; i < transform.childCount; i++)
         {
             transform.GetChild(i).gameObject.SetActive(false);
         }
